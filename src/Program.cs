@@ -1,0 +1,78 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Xml.Linq;
+
+namespace ConsoleApplication1 {
+    class Program {
+        static void Main(string[] args) {
+            Console.WriteLine("Trying Upacked subFolder ");
+            var header = new HashSet<string>();
+            var shipHart = new Dictionary<string, HashSet<string>>();
+            string[] files = Directory.GetFiles("unpacked","*.xml");
+            foreach (var file in files) {
+                var Essence = XDocument.Load(file);
+                var iCount = new HashSet<string>();
+
+                // First() throws if a file has no Hull element, and the same applies to ShipType.
+                var Hull = Essence.Descendants("Hull").First().Value;
+                iCount.Add(Hull);
+                var ShipType = Essence.Descendants("ShipType").First().Value;
+                iCount.Add(ShipType);
+
+                foreach (var item in Essence.Descendants("UID")) {
+                    var commaSeparetedID = item.Value;
+                    // Only the text before the first underscore is kept, so "Laser_3" and
+                    // "Laser_7" both become the "Laser" component and count once.
+                    commaSeparetedID = commaSeparetedID.Split('_')[0];
+                    iCount.Add(commaSeparetedID);
+                    header.Add(commaSeparetedID);
+                }
+                var shipType = file.Split('\\').Last();
+                // This is the file name without its extension. Splitting on the first dot turns
+                // "a.b.xml" into "a".
+                shipType = shipType.Split('.').First();
+                iCount.Add(Environment.NewLine + "");
+
+                // The design name is the dictionary key, so a repeated name makes Add throw.
+                shipHart.Add(shipType, iCount);
+            }
+            var stringbuilder = "";
+            stringbuilder += "ship,Hull,Class";
+            foreach (var value in header) {
+                stringbuilder += "," + value;
+            }
+            File.WriteAllText("ships.csv",stringbuilder);
+
+            foreach (var row in shipHart) {
+                // Each row starts with a newline because the header line is written without one.
+                var oCount = Environment.NewLine.ToString();
+                oCount += row.Key;
+                int i = 0;
+                foreach (var col in row.Value) {
+                    if (i < 2 ) {
+                        oCount += "," + col;
+                        i++;
+                    } else {
+                        break;
+                    }
+                }
+
+                // There is one cell per header column. The cell holds the component name when the
+                // design uses it and is empty otherwise.
+                foreach (var name in header) {
+                    oCount += "," ;
+                    foreach (var item in row.Value) {
+                        if (name == item)
+                        oCount += item ;
+                    }
+                }
+                File.AppendAllText("ships.csv", oCount);
+                Console.WriteLine("file written to ships.csv");
+            }
+        }
+
+    }
+
+}
