@@ -29,13 +29,9 @@ namespace ConsoleApplication1 {
                     iCount.Add(commaSeparetedID);
                     header.Add(commaSeparetedID);
                 }
-                var shipType = file.Split('\\').Last();
-                // This is the file name without its extension. Splitting on the first dot turns
-                // "a.b.xml" into "a".
-                shipType = shipType.Split('.').First();
+                var shipType = Path.GetFileNameWithoutExtension(file);
                 iCount.Add(Environment.NewLine + "");
 
-                // The design name is the dictionary key, so a repeated name makes Add throw.
                 shipHart.Add(shipType, iCount);
             }
             var stringbuilder = "";
