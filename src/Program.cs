@@ -9,11 +9,11 @@ namespace ConsoleApplication1 {
         static void Main(string[] args) {
             Console.WriteLine("Trying Upacked subFolder ");
             var header = new HashSet<string>();
-            var shipHart = new Dictionary<string, HashSet<string>>();
+            var shipHart = new Dictionary<string, List<string>>();
             string[] files = Directory.GetFiles("unpacked","*.xml");
             foreach (var file in files) {
                 var Essence = XDocument.Load(file);
-                var iCount = new HashSet<string>();
+                var iCount = new List<string>();
 
                 // First() throws if a file has no Hull element, and the same applies to ShipType.
                 var Hull = Essence.Descendants("Hull").First().Value;
@@ -26,7 +26,8 @@ namespace ConsoleApplication1 {
                     // Only the text before the first underscore is kept, so "Laser_3" and
                     // "Laser_7" both become the "Laser" component and count once.
                     commaSeparetedID = commaSeparetedID.Split('_')[0];
-                    iCount.Add(commaSeparetedID);
+                    if (!iCount.Contains(commaSeparetedID))
+                        iCount.Add(commaSeparetedID);
                     header.Add(commaSeparetedID);
                 }
                 var shipType = Path.GetFileNameWithoutExtension(file);

@@ -15,6 +15,8 @@ namespace ConsoleApplication1.Tests {
             File.WriteAllText(Path.Combine(unpacked, "Mk.II Frigate.xml"),
                 "<Ship><Hull>Fighter/Hull01</Hull><ShipType>Frigate</ShipType>" +
                 "<UID>Laser_3</UID><UID>Laser_7</UID><UID>Armor_1</UID></Ship>");
+            File.WriteAllText(Path.Combine(unpacked, "Mk.III Frigate.xml"),
+                "<Ship><Hull>Medium</Hull><ShipType>Frigate</ShipType><UID>Engine_1</UID></Ship>");
             File.WriteAllText(Path.Combine(unpacked, "notes.txt"), "not a design");
 
             var cwd = Directory.GetCurrentDirectory();
@@ -37,6 +39,7 @@ namespace ConsoleApplication1.Tests {
                 .OrderBy(row => row);
             Assert.Equal(new[] {
                 "Mk.II Frigate,Fighter/Hull01,Frigate,Armor,,Laser",
+                "Mk.III Frigate,Medium,Frigate,,Engine,",
                 "Scout,Small,Scout,Armor,Engine,"
             }, rows);
             Directory.Delete(dir, true);
