@@ -9,47 +9,47 @@ namespace ConsoleApplication1 {
         static void Main(string[] args) {
             Console.WriteLine("Trying Upacked subFolder ");
             var header = new HashSet<string>();
-            var shipHart = new Dictionary<string, List<string>>();
+            var ships = new Dictionary<string, List<string>>();
             string[] files = Directory.GetFiles("unpacked","*.xml");
             foreach (var file in files) {
-                var Essence = XDocument.Load(file);
-                var iCount = new List<string>();
+                var design = XDocument.Load(file);
+                var cells = new List<string>();
 
                 // First() throws if a file has no Hull element, and the same applies to ShipType.
-                var Hull = Essence.Descendants("Hull").First().Value;
-                iCount.Add(Hull);
-                var ShipType = Essence.Descendants("ShipType").First().Value;
-                iCount.Add(ShipType);
+                var Hull = design.Descendants("Hull").First().Value;
+                cells.Add(Hull);
+                var ShipType = design.Descendants("ShipType").First().Value;
+                cells.Add(ShipType);
 
-                foreach (var item in Essence.Descendants("UID")) {
-                    var commaSeparetedID = item.Value;
+                foreach (var item in design.Descendants("UID")) {
+                    var component = item.Value;
                     // Only the text before the first underscore is kept, so "Laser_3" and
                     // "Laser_7" both become the "Laser" component and count once.
-                    commaSeparetedID = commaSeparetedID.Split('_')[0];
-                    if (!iCount.Contains(commaSeparetedID))
-                        iCount.Add(commaSeparetedID);
-                    header.Add(commaSeparetedID);
+                    component = component.Split('_')[0];
+                    if (!cells.Contains(component))
+                        cells.Add(component);
+                    header.Add(component);
                 }
-                var shipType = Path.GetFileNameWithoutExtension(file);
-                iCount.Add(Environment.NewLine + "");
+                var shipName = Path.GetFileNameWithoutExtension(file);
+                cells.Add(Environment.NewLine + "");
 
-                shipHart.Add(shipType, iCount);
+                ships.Add(shipName, cells);
             }
-            var stringbuilder = "";
-            stringbuilder += "ship,Hull,Class";
+            var headerLine = "";
+            headerLine += "ship,Hull,Class";
             foreach (var value in header) {
-                stringbuilder += "," + value;
+                headerLine += "," + value;
             }
-            File.WriteAllText("ships.csv",stringbuilder);
+            File.WriteAllText("ships.csv",headerLine);
 
-            foreach (var row in shipHart) {
+            foreach (var row in ships) {
                 // Each row starts with a newline because the header line is written without one.
-                var oCount = Environment.NewLine.ToString();
-                oCount += row.Key;
+                var line = Environment.NewLine.ToString();
+                line += row.Key;
                 int i = 0;
                 foreach (var col in row.Value) {
                     if (i < 2 ) {
-                        oCount += "," + col;
+                        line += "," + col;
                         i++;
                     } else {
                         break;
@@ -59,13 +59,13 @@ namespace ConsoleApplication1 {
                 // There is one cell per header column. The cell holds the component name when the
                 // design uses it and is empty otherwise.
                 foreach (var name in header) {
-                    oCount += "," ;
+                    line += "," ;
                     foreach (var item in row.Value) {
                         if (name == item)
-                        oCount += item ;
+                        line += item ;
                     }
                 }
-                File.AppendAllText("ships.csv", oCount);
+                File.AppendAllText("ships.csv", line);
                 Console.WriteLine("file written to ships.csv");
             }
         }
